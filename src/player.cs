@@ -78,6 +78,12 @@ public class player : MonoBehaviour {
 			this.gameObject.transform.position = WaterRespawn [command].transform.position;
 		}
 	}
+	void OnTriggerEnter2D(Collider2D collision){
+		if (collision.gameObject.tag == "Gold") {
+			gold += 10;
+			Destroy (collision.gameObject);
+		}
+	}
 	IEnumerator DoorLockTextWait(){
 		LvlBittiMiText.SetActive (true);
 		yield return new WaitForSeconds (2f);
