@@ -20,6 +20,19 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs { }
 
+    static class Ad
+    {
+        // Plays a loaded ad: it is no longer loaded, and its events come on the next frame.
+        internal static void Play(ref bool loaded, string kind, Action events)
+        {
+            if (!loaded)
+                return;
+            loaded = false;
+            Debug.Log(kind + " ad shown");
+            PlayerLoop.nextFrame.Add(events);
+        }
+    }
+
     public class InterstitialAd
     {
         bool loaded, destroyed;
@@ -32,14 +45,7 @@ namespace GoogleMobileAds.Api
             Debug.Log("Interstitial ad loaded");
         }
         public bool IsLoaded() { return loaded; }
-        public void Show()
-        {
-            if (!loaded)
-                return;
-            loaded = false;
-            Debug.Log("Interstitial ad shown");
-            PlayerLoop.nextFrame.Add(() => { if (!destroyed) OnAdClosed?.Invoke(this, EventArgs.Empty); });
-        }
+        public void Show() => Ad.Play(ref loaded, "Interstitial", () => { if (!destroyed) OnAdClosed?.Invoke(this, EventArgs.Empty); });
         public void Destroy() { destroyed = true; loaded = false; }
     }
 
@@ -52,17 +58,10 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId) { loaded = true; }
         public bool IsLoaded() { return loaded; }
-        public void Show()
+        public void Show() => Ad.Play(ref loaded, "Rewarded", () =>
         {
-            if (!loaded)
-                return;
-            loaded = false;
-            Debug.Log("Rewarded ad shown");
-            PlayerLoop.nextFrame.Add(() =>
-            {
-                OnAdRewarded?.Invoke(this, new Reward());
-                OnAdClosed?.Invoke(this, EventArgs.Empty);
-            });
-        }
+            OnAdRewarded?.Invoke(this, new Reward());
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        });
     }
 }

@@ -12,7 +12,7 @@ namespace UnityStandardAssets.CrossPlatformInput
 
         public static float GetAxis(string name) { return axes.TryGetValue(name, out var value) ? value : 0; }
         public static void SetAxis(string name, float value) { axes[name] = value; }
-        /// <summary>A button is down only in the frame after it was pressed.</summary>
+        // A button is down only in the frame after it was pressed.
         public static bool GetButtonDown(string name) { return pressedFor.TryGetValue(name, out var frame) && frame == Time.frameCount; }
         public static void SetButtonDown(string name) { pressedFor[name] = Time.frameCount + 1; }
     }
