@@ -159,7 +159,7 @@ namespace UnityEngine
         }
         public static void Quit() => quitting?.Invoke();
         // No browser or store here: the address is printed.
-        public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
+        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }
 
     public static class PlayerPrefs
