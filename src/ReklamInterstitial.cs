@@ -14,6 +14,9 @@ public class ReklamInterstitial : MonoBehaviour {
         MobileAds.Initialize("YOUR_ADMOB_APP_ID");   
         YeniReklamAl(null, null);
     }
+    void OnDestroy () {
+        reklamObjesi.Destroy();
+    }
     
     IEnumerator ReklamiGoster()
     {

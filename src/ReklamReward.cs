@@ -28,6 +28,10 @@ public class ReklamReward : MonoBehaviour {
         reklamObjesi.OnAdRewarded += this.OyuncuyuOdullendir;
         
     }
+    void OnDestroy () {
+        RewardBasedVideoAd.Instance.OnAdClosed -= this.YeniReklamAl;
+        RewardBasedVideoAd.Instance.OnAdRewarded -= this.OyuncuyuOdullendir;
+    }
 	
 	// Update is called once per frame
 	void Update () {

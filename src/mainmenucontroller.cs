@@ -47,6 +47,6 @@ public class mainmenucontroller : MonoBehaviour {
 		InfoPopUp.SetActive (true);
 	}
 	public void Rate(){
-		Application.OpenURL ("market://details?id=com.PrilaRen.MrRedaPlatformGame/");
+		Application.OpenURL ("market://details?id=com.PrilaRen.MrRedaPlatformGame");
 	}
 }

@@ -253,6 +253,7 @@ namespace UnityEngine
             foreach (var o in destroyed)
             {
                 o.destroyed = true;
+                o.SendMessage("OnDestroy");
                 GameObject.scene.Remove(o);
             }
             destroyed.Clear();

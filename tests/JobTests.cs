@@ -271,7 +271,7 @@ public class JobTests
         GameObject.Find("Ads").SendMessage("retrtLvlButton");
         Assert.Equal(1, Count("Interstitial ad shown"));
         Type("wait 1");
-        Assert.True(Application.loadedLevelName == "2" && Count("Interstitial ad loaded") == 3);
+        Assert.True(Application.loadedLevelName == "2" && Count("Interstitial ad loaded") == 2);
         PlayerPrefs.SetInt("3", 0);
         Type("Ads nextLevelIns");
         Assert.True(Application.loadedLevelName == "3" && PlayerPrefs.GetInt("3") == 1);
