@@ -2,7 +2,6 @@ using GoogleMobileAds.Api;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Advertisements;
 
 public class ReklamInterstitial : MonoBehaviour {
 

@@ -1,6 +1,4 @@
-using System.Security.Principal;
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 public class sawAI : MonoBehaviour
 {
