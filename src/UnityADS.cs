@@ -50,8 +50,8 @@ public class UnityADS : MonoBehaviour {
     }
     public void ShowAdCont()
     {
-        var options2 = new ShowOptions { resultCallback = HandleShowResult2 };
-        Advertisement.Show("rewardedVideo", options2);
+        var options = new ShowOptions { resultCallback = HandleContResult };
+        Advertisement.Show("rewardedVideo", options);
     }
     /// <summary>
     /// Only a finished ad grants the reward; skipped or failed ads give nothing.
@@ -72,7 +72,7 @@ public class UnityADS : MonoBehaviour {
                 break;
         }
     }
-    void HandleShowResult2(ShowResult result)
+    void HandleContResult(ShowResult result)
     {
         switch (result)
         {
