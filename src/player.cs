@@ -73,9 +73,9 @@ public class player : MonoBehaviour {
 		if (collision.gameObject.tag == "Water") {
 			// The water object's name must be an integer index into WaterRespawn, e.g. "2" moves
 			// the player to WaterRespawn[2].
-			int command = int.Parse (collision.gameObject.name);
+			int respawnIndex = int.Parse (collision.gameObject.name);
 			hp = 0;
-			this.gameObject.transform.position = WaterRespawn [command].transform.position;
+			this.gameObject.transform.position = WaterRespawn [respawnIndex].transform.position;
 		}
 	}
 	void OnTriggerEnter2D(Collider2D collision){
